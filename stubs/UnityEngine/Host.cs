@@ -37,6 +37,7 @@ namespace UnityEngine
 			played.Clear();
 			frameCount = 0;
 			Time.time = 0;
+			Input.held = new bool[3];
 		}
 
 		// Takes the object and its children out of the scene; Instantiate copies it back in.
