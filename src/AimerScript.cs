@@ -8,7 +8,6 @@ using UnityEngine;
 public class AimerScript : MonoBehaviour
 {
 	public RaycastHit hit2;
-	public float rayLength = 100000.0f;
 	
 	LayerMask mask;
 	
@@ -20,7 +19,7 @@ public class AimerScript : MonoBehaviour
 	void Update()
 	{
 		Ray ray = camera.ScreenPointToRay(Input.mousePosition);
-		if(Physics.Raycast(ray, out hit2, rayLength, mask))
+		if(Physics.Raycast(ray, out hit2, 100000f, mask))
 		{
 			GameObject player = GameObject.FindWithTag("Player");
 			SpellCast spells = player.GetComponent<SpellCast>();
