@@ -162,12 +162,11 @@ namespace UnityEngine
 					if (box != reach && reach.Overlaps(box)) SendAll(box.gameObject, "OnParticleCollision", reach.gameObject);
 		}
 
-		// The GUI drawn in the last frame, then each active object with its position and what it
-		// shows or sounds.
+		// Each active object with its position and what it shows or sounds, then the GUI drawn in the
+		// last frame.
 		public static string Screen()
 		{
 			StringBuilder screen = new StringBuilder();
-			foreach (string drawn in GUI.drawn) screen.AppendLine("gui " + drawn);
 			foreach (GameObject shown in Active())
 			{
 				string path = shown.name;
@@ -187,6 +186,7 @@ namespace UnityEngine
 				if (shown.GetComponent<GUIText>() != null) screen.Append(" text " + shown.GetComponent<GUIText>().text);
 				screen.AppendLine();
 			}
+			foreach (string drawn in GUI.drawn) screen.AppendLine("gui " + drawn);
 			foreach (string clip in played) screen.AppendLine("played " + clip);
 			played.Clear();
 			return screen.ToString();
