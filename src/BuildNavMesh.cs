@@ -12,7 +12,7 @@ public class BuildNavMesh : MonoBehaviour
 	
 	public float size = 40.0f;
 	public float cellSize = 1.0f;
-	public float rayHeight = 100.0f;
+	float rayHeight = 100.0f;
 	
 	int cells;
 	bool[,] walkable;

@@ -2,14 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// One damage number, made by EnemyStats.TakeDamage for each hit. It shows at Pos's place on screen,
-/// floats upward and is destroyed after lifeTime seconds.
+/// floats upward and is destroyed a second later.
 /// </summary>
 public class CombatText : MonoBehaviour
 {
 	public GameObject enemy;
 	public Vector3 Pos;
-	public float floatSpeed = 0.05f;
-	public float lifeTime = 1.0f;
+	float floatSpeed = 0.05f;
+	float lifeTime = 1.0f;
 	float timer;
 	
 	public void DisplayDamage(string damage, GameObject enemyObject)
