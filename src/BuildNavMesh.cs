@@ -62,7 +62,7 @@ public class BuildNavMesh : MonoBehaviour
 	
 	/// <summary>
 	/// A* over the eight neighbours of each cell. The callback gets the cell centres at ground
-	/// height from the cell of start to the cell of end, or null when no walkable path joins them.
+	/// height after the cell of start up to the cell of end, or null when no walkable path joins them.
 	/// </summary>
 	public void SeekPath(Vector3 start, Vector3 end, Action<IEnumerable<Vector3>> callback)
 	{
@@ -149,17 +149,14 @@ public class BuildNavMesh : MonoBehaviour
 	List<Vector3> Route(int[,] cameFrom, int cell, int startCell)
 	{
 		List<Vector3> path = new List<Vector3>();
-		while(true)
+		while(cell != startCell)
 		{
 			int x = cell / cells;
 			int z = cell % cells;
 			Vector3 centre = CellCentre(x, z);
 			path.Insert(0, new Vector3(centre.x, groundHeight[x, z], centre.z));
-			if(cell == startCell)
-			{
-				return path;
-			}
 			cell = cameFrom[x, z];
 		}
+		return path;
 	}
 }

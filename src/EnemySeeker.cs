@@ -45,12 +45,8 @@ public class EnemySeeker : MonoBehaviour
 			route.AddRange(path);
 			
 			
-			// The index restarts at 0 only when it was past 5. Otherwise following resumes at the
-			// same index of the new route.
-			if(routePos > 5)
-			{
-				routePos = 0;
-			}
+			// Following restarts at the first waypoint of the new route.
+			routePos = 0;
 		});
 		
 		yield return new WaitForSeconds(0);

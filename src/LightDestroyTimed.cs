@@ -47,6 +47,8 @@ public class LightDestroyTimed : MonoBehaviour {
 			{
 				if(fadeOut)
 				{
+					// Fading out ends an unfinished fade-in, so the two never cancel out.
+					fadeIn = false;
 					light.intensity -= fadeOutSpeed * Time.deltaTime;
 					if(light.intensity <= 0)
 					{

@@ -71,6 +71,8 @@ public class PotionPickup : MonoBehaviour {
 							
 							//Delete the potion object
 							Destroy(this.gameObject);
+							//Deactivated too, so no later physics step this frame picks it up again
+							gameObject.SetActive(false);
 						}
 						else
 						{
@@ -105,6 +107,8 @@ public class PotionPickup : MonoBehaviour {
 							
 							//Delete the potion object
 							Destroy(this.gameObject);
+							//Deactivated too, so no later physics step this frame picks it up again
+							gameObject.SetActive(false);
 						}
 						else
 						{

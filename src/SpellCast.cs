@@ -302,13 +302,14 @@ public class SpellCast : MonoBehaviour
             isAiming = false;
         }
 
-        // Right click hides the aimers but leaves isAiming set, so a later left click still casts
-        // the pending spell.
+        // Right click cancels aiming: the aimers hide and a later left click casts nothing.
         if (Input.GetMouseButtonDown(1))
         {
             Cone_Aimer.SetActive(false);
             Ball_Aimer.SetActive(false);
             Strike_Aimer.SetActive(false);
+
+            isAiming = false;
         }
     }
 

@@ -43,13 +43,13 @@ public class BuildNavMeshTests
 		Ground();
 		List<Vector3> path = Seek(new Vector3(2.2f, 0, 1.7f), new Vector3(2.4f, 0, 9.1f));
 
-		Assert.Equal(new Vector3(2.5f, 0, 1.5f), path.First());
+		Assert.Equal(new Vector3(3.5f, 0, 2.5f), path.First());
 		Assert.Equal(new Vector3(2.5f, 0, 9.5f), path.Last());
 		Assert.Contains(path, p => p.x > 8 && p.z > 4 && p.z < 6);
 		Assert.DoesNotContain(path, p => p.x < 8 && p.z > 4 && p.z < 6);
 		// Each step is to one of the eight neighbours, and no shorter way exists than round the gap.
 		for (int i = 1; i < path.Count; i++) Assert.True(Vector3.Distance(path[i - 1], path[i]) < 1.5f);
-		Assert.Equal(14, path.Count);
+		Assert.Equal(13, path.Count);
 	}
 
 	[Fact]

@@ -10,6 +10,10 @@ public class ChaseTests
 		Example.Build();
 		Transform enemy = Find("Enemy").transform, guy = Find("Guy").transform;
 		EnemyMovement movement = enemy.GetComponent<EnemyMovement>();
+		EnemySeeker seeker = enemy.GetComponent<EnemySeeker>();
+		// Part way along its route, the enemy follows a fresh one, made as the player walks, from its start.
+		Play("wait 0.3", Mouse(-5, -7), "rclick");
+		Assert.Equal(seeker.route[0], movement.targetPosition);
 		for (int frame = 0; frame < 500 && !movement.standStill; frame++)
 		{
 			Vector3 before = enemy.position;

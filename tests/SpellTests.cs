@@ -50,6 +50,8 @@ public class SpellTests
 
 		Play("key R", "rclick");
 		Assert.False(cast.Strike_Aimer.activeSelf);
+		Play("click");
+		Assert.Null(Find("Spell Object(Clone)"));
 	}
 
 	// Lines holding "//" are skipped whole; Element and Type lines after an unknown GemID fill no
