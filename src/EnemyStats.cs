@@ -104,7 +104,6 @@ public class EnemyStats : MonoBehaviour
 		// it scales.
 		PlayerStats playerStats = GameObject.Find("Guy").GetComponent<PlayerStats>();
 		
-		bool criticalHit = true;
 		string type = script.thisSpell.Type;
 		string element =  script.thisSpell.Element;
 		float damage = 20.0f;

@@ -25,8 +25,7 @@ public class HealingShrine : MonoBehaviour {
 			if(delayTimer >= delayTime)
 			{
 				//Summon the potion prefab
-				GameObject drop = null;
-				drop = Instantiate(healingPrefab, transform.position, transform.rotation) as GameObject;
+				Instantiate(healingPrefab, transform.position, transform.rotation);
 				
 				hasTriggered = false;
 			}

@@ -31,8 +31,7 @@ public class Inventory : MonoBehaviour {
 			if(numHealthPotions > 0)
 			{
 				//Summon the potion prefab, then parent it to the player
-				GameObject drop = null;
-				drop = Instantiate(healthDrinkPrefab, transform.position, transform.rotation) as GameObject;
+				GameObject drop = Instantiate(healthDrinkPrefab, transform.position, transform.rotation) as GameObject;
 				drop.transform.parent = this.gameObject.transform;
 				
 				numHealthPotions--;
@@ -51,8 +50,7 @@ public class Inventory : MonoBehaviour {
 			if(numManaPotions > 0)
 			{
 				//Summon the potion prefab, then parent it to the player
-				GameObject drop = null;
-				drop = Instantiate(manaDrinkPrefab, transform.position, transform.rotation) as GameObject;
+				GameObject drop = Instantiate(manaDrinkPrefab, transform.position, transform.rotation) as GameObject;
 				drop.transform.parent = this.gameObject.transform;
 				
 				numManaPotions--;

@@ -31,7 +31,7 @@ public class SetOnFire : MonoBehaviour
 
     void OnParticleCollision(GameObject other)
     {
-        SpellObjectScript spellScript = null; 
+        SpellObjectScript spellScript;
 
         // A hit from the player's hierarchy is resolved through the spell object parented under
         // the player (cone spells are parented there on cast); any other hit expects the script on
