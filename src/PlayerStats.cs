@@ -120,7 +120,7 @@ public class PlayerStats : MonoBehaviour
 	{//calculates the attack value of any incoming reaction
 	// An unrecognized type leaves this at 0, so the result is only the small random part.
 	float typeDamage = 0; //Strike = 200% damage, Cone = 100%, Nova = 50%
-	float element2 = 0; //this attunment is used to increase whatever spell type you paid attunment to
+	float elementAttunement = 0; //this attunment is used to increase whatever spell type you paid attunment to
 		
 	if(type == "Strike")
 	{
@@ -137,15 +137,15 @@ public class PlayerStats : MonoBehaviour
 		
 	if(element == "Fire")
 	{
-			element2 = attunmentFire;
+			elementAttunement = attunmentFire;
 	}
 	else if(element == "Water")
 	{
-			element2 = attunmentWater;
+			elementAttunement = attunmentWater;
 	}
 	else if(element == "Lightning")
 	{
-			element2 = attunmentLightning;
+			elementAttunement = attunmentLightning;
 	}
 	
 	float final;
@@ -155,13 +155,13 @@ public class PlayerStats : MonoBehaviour
 	{
 			// Example: 20 + 2500 + 50*10 = 3020. Strike doubles it to 6040, and a crit doubles it
 			// again to 12080.
-			final = ((damage + spellPower + (element2 * 10)) * typeDamage) *2;
+			final = ((damage + spellPower + (elementAttunement * 10)) * typeDamage) *2;
 			// The float overload of Random.Range adds between 1 and a tenth of the total.
 			final += Random.Range(1, final /10); //adds some randomness into the damage
 	}
 	else
 	{
-			final = ((damage + spellPower + (element2 * 10)) * typeDamage) ;
+			final = ((damage + spellPower + (elementAttunement * 10)) * typeDamage) ;
 			final += Random.Range(1, final /10); //adds some randomness into the damage
 	}
 	// Rounded to a whole number, though the return type is float.
@@ -217,8 +217,7 @@ public class PlayerStats : MonoBehaviour
 		LayerMask walkableMask = 1 << 8;
 		RaycastHit hit;
 		if(Physics.Raycast(ray, out hit,100000f,walkableMask)){
-			GameObject el = (GameObject) Instantiate(Enemy, hit.point, Quaternion.identity);
-			
+			Instantiate(Enemy, hit.point, Quaternion.identity);
 		}
 	}
 }
